@@ -324,7 +324,7 @@ public static class SrxxxxxModbusRegisters
         public PSW(ushort[] pswOrdered) => psw = pswOrdered.Reverse().ToArray();
 
         public ushort[] ToUshortData(string pswLength6) =>
-            psw = SrxxxxxUtility.StringToModbusAscii(pswLength6, 3);
+            psw = SrxxxxxUtility.StringToModbusAscii(pswLength6, 3).Reverse().ToArray();
     
         public string FromUshortData()
         {

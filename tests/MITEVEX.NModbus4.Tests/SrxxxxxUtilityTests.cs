@@ -111,4 +111,15 @@ public class SrxxxxxUtilityTests
         Assert.Equal(day, read);
         Assert.False(new SrxxxxxModbusRegisters.DATE { year = 2023, month = 2, dayMonth = 29 }.ToDateTime(out _));
     }
+
+    [Fact]
+    public void PasswordRegistersReadBackThePassword()
+    {
+        var psw = new SrxxxxxModbusRegisters.PSW();
+        Assert.Null(psw.FromUshortData());
+        Assert.Equal(new ushort[] { 0x3536, 0x3334, 0x3132 }, psw.ToUshortData("123456"));
+        Assert.Equal("123456", psw.FromUshortData());
+        Assert.Equal("123456", new SrxxxxxModbusRegisters.PSW(new ushort[] { 0x3132, 0x3334, 0x3536 }).FromUshortData());
+        Assert.Equal("000000", new SrxxxxxModbusRegisters.PSW(new ushort[3]).FromUshortData());
+    }
 }
