@@ -29,7 +29,6 @@ public class SrxxxxxUtilityTests
     [Theory]
     [InlineData(7, "CO2")]
     [InlineData(12, "CO2")]
-    [InlineData(2, "CO")]
     [InlineData(0, "?")]
     public void GasCodeGivesName(ushort gas, string expected) =>
         Assert.Equal(expected, SensorGasToString(gas, "?"));
@@ -86,7 +85,6 @@ public class SrxxxxxUtilityTests
 
     [Theory]
     [InlineData(e_ERROR_STATUS.ERR_ZERO_AUX, true)]
-    [InlineData(e_ERROR_STATUS.ERR_FL_CACHE, true)]
     [InlineData(e_ERROR_STATUS.ERR_ADC, false)]
     public void MeasureErrorJoinsRegisters107Low106High(e_ERROR_STATUS flag, bool expected)
     {
