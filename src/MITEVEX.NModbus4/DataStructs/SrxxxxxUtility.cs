@@ -9,17 +9,17 @@ public static class SrxxxxxUtility
     public static string SensorGasToString(ushort sensorGas, string fallback) =>
         sensorGas switch
         {
-            7 or 12 => "CO2",
-            1 => "O2",
-            2 => "CO",
-            3 => "NO",
-            4 => "SO2",
-            5 => "NO2",
-            6 => "CxHy",
-            8 => "H2S",
-            9 => "NH3",
-            10 => "H2",
-            11 => "CH4",
+            (ushort)e_SENSOR_GAS.GAS_CO2IR or (ushort)e_SENSOR_GAS.GAS_CO2 => "CO2",
+            (ushort)e_SENSOR_GAS.GAS_O2 => "O2",
+            (ushort)e_SENSOR_GAS.GAS_CO => "CO",
+            (ushort)e_SENSOR_GAS.GAS_NO => "NO",
+            (ushort)e_SENSOR_GAS.GAS_SO2 => "SO2",
+            (ushort)e_SENSOR_GAS.GAS_NO2 => "NO2",
+            (ushort)e_SENSOR_GAS.GAS_CxHy => "CxHy",
+            (ushort)e_SENSOR_GAS.GAS_H2S => "H2S",
+            (ushort)e_SENSOR_GAS.GAS_NH3 => "NH3",
+            (ushort)e_SENSOR_GAS.GAS_H2 => "H2",
+            (ushort)e_SENSOR_GAS.GAS_CH4IR => "CH4",
             _ => fallback
         };
 
@@ -324,7 +324,7 @@ public static class SrxxxxxModbusRegisters
         public PSW(ushort[] pswOrdered) => psw = pswOrdered.Reverse().ToArray();
 
         public ushort[] ToUshortData(string pswLength6) =>
-            psw = SrxxxxxUtility.StringToModbusAscii(pswLength6, 3).Reverse().ToArray();
+            psw = SrxxxxxUtility.StringToModbusAscii(pswLength6, REG_COUNT).Reverse().ToArray();
     
         public string FromUshortData()
         {
