@@ -79,7 +79,7 @@ public static class SrxxxxxUtility
     }
 
     public static ushort ModbusSpecToUshort(byte address, byte parity, byte baudRate) =>
-        (ushort)((ushort)(address & 0xFF) | ((ushort)(parity & 3) << 8) | ((ushort)(baudRate & 7) << 10));
+        (ushort)((address & 0xFF) | ((parity & 3) << 8) | ((baudRate & 7) << 10));
 
     public static void UshortToModbusSpec(ushort value, out byte address, out byte parity, out byte baudRate)
     {
@@ -102,16 +102,14 @@ public static class SrxxxxxUtility
         float lelFactor = 0,
         bool isCalibration = false)
     {
-        measureResolution = measureResolution < 0 ? (short)Math.Abs(measureResolution) : (short)0;
-        var s = measureValueUnit switch
+        measureResolution = measureResolution < 0 ? Math.Abs(measureResolution) : (short)0;
+        return measureValueUnit switch
             {
                 "ppm" when lelFactor == 0 || isCalibration => measureInput.ToString($"f{measureResolution}"),
                 "% vol" when lelFactor == 0 || isCalibration => (measureInput / 10000f).ToString($"f{measureResolution}"),
                 "ppm" or "% vol" => (measureInput / 10000f * 100f / lelFactor).ToString($"f{measureResolution}"),
                 _ => measureMissing
             };
-
-        return s;
     }
 
     public static string ConcentrationValueToString(
@@ -122,8 +120,8 @@ public static class SrxxxxxUtility
         float lelFactor = 0,
         bool isCalibration = false)
     {
-        measureResolution = measureResolution < 0 ? (short)Math.Abs(measureResolution) : (short)0;
-        var s = measureValueUnit switch
+        measureResolution = measureResolution < 0 ? Math.Abs(measureResolution) : (short)0;
+        return measureValueUnit switch
             {
                 "ppm" when lelFactor == 0 || isCalibration => ((float)measure).ToString($"f{measureResolution}"),
                 "% vol" when lelFactor == 0 || isCalibration => (measure / 100f).ToString($"f{measureResolution}"),
@@ -131,8 +129,6 @@ public static class SrxxxxxUtility
                 "% vol" => (measure / 100f * 100f / lelFactor).ToString($"f{measureResolution}"),
                 _ => measureMissing
             };
-
-        return s;
     }
 
     public static float ConcentrationValueToFloat(
@@ -142,7 +138,7 @@ public static class SrxxxxxUtility
         float lelFactor = 0,
         bool isCalibration = false)
     {
-        measureResolution = measureResolution < 0 ? (short)Math.Abs(measureResolution) : (short)0;
+        measureResolution = measureResolution < 0 ? Math.Abs(measureResolution) : (short)0;
         var d = measureValueUnit switch
             {
                 "ppm" when lelFactor == 0 || isCalibration => measure,
@@ -153,8 +149,7 @@ public static class SrxxxxxUtility
             };
 
         var m = (float)Math.Pow(10, measureResolution);
-        var f = (float)Math.Round(d * m) / m;
-        return f;
+        return (float)Math.Round(d * m) / m;
     }
 
     public static float FloatValueToFloatPpm(
@@ -191,7 +186,7 @@ public static class SrxxxxxUtility
             var bumpDay = (byte)((r169>>8) & 0xFF);
             var bumpMonth = (byte)(r169 & 0xFF);
             var bumpYear = (byte)((r170>>8) & 0xFF);
-            var result = (byte)(r170 & 0xFF) == 0;
+            var result = (r170 & 0xFF) == 0;
 
             return (result, new DateTime(2000 + bumpYear, bumpMonth, bumpDay));
             
@@ -328,8 +323,7 @@ public static class SrxxxxxModbusRegisters
     
         public string FromUshortData()
         {
-            var tmp = psw;
-            return tmp is null ? null : SrxxxxxUtility.ReversedModbusAsciiToString(tmp, false, "").PadLeft(6, '0');
+            return psw is null ? null : SrxxxxxUtility.ReversedModbusAsciiToString(psw, false, "").PadLeft(6, '0');
         }
     }
 
